@@ -1,0 +1,69 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using ControlFreak2;
+using UnityStandardAssets.Cameras;
+using DG.Tweening;
+public class BlastingHouse : MonoBehaviour
+{
+    MeshRenderer rendrerOfThisHouse;
+    public GameObject blastParticle, bombInsideHouse, indicatorPlace;
+    public Transform bombBtn;
+    bool thisOne;
+
+    void Start()
+    {
+        rendrerOfThisHouse = transform.GetComponent<MeshRenderer>();
+        bombInsideHouse.SetActive(false);
+        bombBtn.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// Only the renderer is hidden here. The object lives six seconds so the five-second completion
+    /// coroutine can finish, since destroying it stops its coroutines. The camera then follows
+    /// lv_cam_tg.
+    /// </summary>
+    void BombFire()
+    {
+        bombInsideHouse.SetActive(false);
+        GameObject temp = Instantiate(blastParticle, transform.position, Quaternion.identity) as GameObject;
+        indicatorPlace.SetActive(false);
+        rendrerOfThisHouse.enabled = false;
+        bombBtn.gameObject.SetActive(false);
+        StartCoroutine(WaitForComlete());
+        Destroy(gameObject, 6);
+        FindObjectOfType<FreeLookCam>().SetTarget(GameObject.Find("lv_cam_tg").transform);
+    }
+
+    /// <summary>
+    /// The bomb object is consumed on entry, and the bomb inside the house and the fire button
+    /// appear.
+    /// </summary>
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == "Bomb")
+        {
+            thisOne = true;
+            Destroy(other.gameObject);
+            bombInsideHouse.SetActive(true);
+            bombBtn.gameObject.SetActive(true);
+        }
+    }
+
+    IEnumerator WaitForComlete()
+    {
+        yield return new WaitForSeconds(5);
+        FindObjectOfType<GameManager>().LevelComplete();
+    }
+
+    /// <summary>
+    /// The B key is polled every physics step.
+    /// </summary>
+    void FixedUpdate()
+    {
+        if (CF2Input.GetKey(KeyCode.B))
+        {
+            BombFire();
+        }
+    }
+}

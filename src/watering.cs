@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class watering : MonoBehaviour {
+    public GameObject waterParticles;
+    public GameObject pivot;
+    public GameObject wateringBtn;
+    int count;
+	// Use this for initialization
+	void Start () {
+        waterParticles.SetActive(false);
+        pivot.GetComponent<BoxCollider>().enabled = false;
+        count = 2;
+    }
+	/// <summary>
+	/// The method calls itself with nothing that stops it, so every call keeps recursing.
+	/// </summary>
+	public void WateringP() {
+        waterParticles.SetActive(true);
+        pivot.GetComponent<BoxCollider>().enabled = true;
+        WateringP();
+    }
+}
