@@ -53,7 +53,8 @@ public class WellConstruction : MonoBehaviour
             // The free-look script stays off while pieces are placed, so only the tweens move the
             // camera. It is turned back on after the last piece.
             FindObjectOfType<FreeLookCam>().GetComponent<FreeLookCam>().enabled = false;
-            ConstructionMagic(current);
+            if (AnimationFromStart) ConstructionMagicFromStart(current);
+            else ConstructionMagic(current);
         }
     }
 

@@ -12,11 +12,10 @@ public class watering : MonoBehaviour {
         count = 2;
     }
 	/// <summary>
-	/// The method calls itself with nothing that stops it, so every call keeps recursing.
+	/// The watering button: turns on the water particles and the pivot collider.
 	/// </summary>
 	public void WateringP() {
         waterParticles.SetActive(true);
         pivot.GetComponent<BoxCollider>().enabled = true;
-        WateringP();
     }
 }
