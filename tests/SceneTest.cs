@@ -18,6 +18,7 @@ public abstract class SceneTest
     protected SceneTest()
     {
         EngineHost.Clear();
+        Preferences.Instance.Level = 0;
     }
 
     protected static GameObject Obj(string tag = "Untagged", bool active = true, Transform parent = null)
@@ -35,6 +36,8 @@ public abstract class SceneTest
 
     protected static void Step(float seconds) => EngineHost.Step(seconds);
 
+    protected static T With<T>(Component c) where T : Component, new() => c.gameObject.AddComponent<T>();
+
     protected static void Touch(Component a, Component b) => EngineHost.Trigger(a.GetComponent<Collider>(), b.GetComponent<Collider>());
 
     protected static void Hold(KeyCode key, float seconds)
@@ -46,17 +49,31 @@ public abstract class SceneTest
 
     protected static void AssertNear(float expected, float actual, float within = 0.001f) => Assert.InRange(actual, expected - within, expected + within);
 
+    protected static void AssertNear(Vector3 expected, Vector3 actual)
+    {
+        AssertNear(expected.x, actual.x);
+        AssertNear(expected.y, actual.y);
+        AssertNear(expected.z, actual.z);
+    }
+
     protected bool Completed => game.levelCompletePanel.activeSelf;
+
+    protected bool Over => game.gameOverPanel.activeSelf;
 
     /// <summary>
     /// A level scene: the game and level managers, the player and MissionAI with its two cameras,
     /// plus the named MissionAI fields as hidden objects.
     /// </summary>
-    protected void MissionScene(Mission mission, params string[] fields)
+    protected void GameScene()
     {
         game = Add<GameManager>();
         game.levelCompletePanel = Obj("LevelComplete", false);
         game.gameOverPanel = Obj("GameOver", false);
+    }
+
+    protected void MissionScene(Mission mission, params string[] fields)
+    {
+        GameScene();
         LevelManager level = Add<LevelManager>();
         level.missionBriefingPanel = Obj("Briefing", false);
         level.typeWriter = Add<TypeWriter>();
