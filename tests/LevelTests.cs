@@ -77,24 +77,29 @@ public class LevelTests : SceneTest
         Assert.Null(GameObject.Find("Concrete"));
     }
 
-    [Fact]
-    public void J17_TheTrolleyDumpsItsLoadAndTheParticlesWidenTheRoad()
+    LoaderTroley Trolley()
     {
         GameScene();
-        BoxCollider loader = Add<BoxCollider>();
-        LoaderTroley trolley = With<LoaderTroley>(loader);
+        LoaderTroley trolley = With<LoaderTroley>(Add<BoxCollider>());
         trolley.troley = Obj();
         trolley.troleyGate = Obj();
         trolley.roadParticles = Obj();
         trolley.roadMaterial = Obj();
-        Rigidbody vehicle = Add<Rigidbody>();
-        trolley.vehicle = vehicle.gameObject;
-        With<ParticleCollision>(loader).gameObject.SendMessage("OnParticleCollision", Obj("MainPlayer"));
+        trolley.vehicle = Add<Rigidbody>().gameObject;
+        return trolley;
+    }
+
+    [Fact]
+    public void J17_TheTrolleyDumpsItsLoadAndTheParticlesWidenTheRoad()
+    {
+        LoaderTroley trolley = Trolley();
+        Rigidbody vehicle = trolley.vehicle.GetComponent<Rigidbody>();
+        With<ParticleCollision>(trolley).gameObject.SendMessage("OnParticleCollision", Obj("MainPlayer"));
         Step(2.02f);
         Assert.Equal(8.5f, trolley.roadMaterial.transform.localScale.x);
         BoxCollider unload = Add<BoxCollider>("unLoad");
         GameObject pile = Obj(parent: unload.transform);
-        Touch(loader, unload);
+        Touch(trolley, unload);
         Assert.Equal(100f, vehicle.drag);
         Assert.Equal(RigidbodyConstraints.FreezeAll, vehicle.constraints);
         Assert.False(unload.enabled);
@@ -108,6 +113,25 @@ public class LevelTests : SceneTest
         Assert.Equal(0.15f, vehicle.drag);
         Assert.Equal(RigidbodyConstraints.None, vehicle.constraints);
         Assert.True(Completed);
+    }
+
+    [Fact]
+    public void LaterDropOffsCompleteOnlyAtTheThirdStageAfterTheGateCloses()
+    {
+        LoaderTroley trolley = Trolley();
+        Step(0.02f);
+        for (int stage = 1; stage <= 3; stage++)
+        {
+            game.levelCompletePanel.SetActive(false);
+            BoxCollider unload = Add<BoxCollider>("unLoad");
+            Obj(parent: unload.transform);
+            Touch(trolley, unload);
+            Step(8.1f);
+            Assert.Equal(stage == 1, Completed);
+            Step(5f);
+            Assert.Equal(stage == 2 ? 1.5f : 0f, trolley.roadMaterial.transform.localScale.x);
+            Assert.Equal(stage != 2, Completed);
+        }
     }
 
     [Fact]

@@ -29,32 +29,6 @@ public class RuleTests : SceneTest
     }
 
     [Fact]
-    public void LaterDropOffsCompleteOnlyAtTheThirdStageAfterTheGateCloses()
-    {
-        GameScene();
-        BoxCollider loader = Add<BoxCollider>();
-        LoaderTroley trolley = With<LoaderTroley>(loader);
-        trolley.troley = Obj();
-        trolley.troleyGate = Obj();
-        trolley.roadParticles = Obj();
-        trolley.roadMaterial = Obj();
-        trolley.vehicle = Add<Rigidbody>().gameObject;
-        Step(0.02f);
-        for (int stage = 1; stage <= 3; stage++)
-        {
-            game.levelCompletePanel.SetActive(false);
-            BoxCollider unload = Add<BoxCollider>("unLoad");
-            Obj(parent: unload.transform);
-            Touch(loader, unload);
-            Step(8.1f);
-            Assert.Equal(stage == 1, Completed);
-            Step(5f);
-            Assert.Equal(stage == 2 ? 1.5f : 0f, trolley.roadMaterial.transform.localScale.x);
-            Assert.Equal(stage != 2, Completed);
-        }
-    }
-
-    [Fact]
     public void CraneMissionsHandOverTheirControlsStepByStep()
     {
         MissionScene(Mission.Mission5, "forkLifter", "forkLifterControls", "mobileCraneControls", "arrowsTowardsBuilding", "wallPlacingPlace", "wallArrow");
