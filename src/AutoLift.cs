@@ -10,13 +10,14 @@ public class AutoLift : MonoBehaviour
     }
     /// <summary>
     /// Raises the base to local Y 0.06349 over 8 seconds at constant speed. Player control stays
-    /// off until the tween completes.
+    /// off until the tween completes, which then shows frontDown so the next contact lowers it.
     /// </summary>
     void MoveUp()
     {
         baseLifter.transform.DOLocalMoveY(0.06349f, 8).OnComplete(() => {
             GameObject.FindGameObjectWithTag("MainPlayer").gameObject.GetComponent<RCC_CarControllerV3>().canControl = true;
             frontUp.SetActive(false);
+            frontDown.SetActive(true);
         }).SetEase(Ease.Linear);
     }
     /// <summary>

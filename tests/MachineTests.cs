@@ -235,7 +235,7 @@ public class MachineTests : SceneTest
         Assert.Equal(0.06349f, auto.baseLifter.transform.localPosition.y);
         Assert.True(player.canControl);
         Assert.False(auto.frontUp.activeSelf);
-        auto.frontDown.SetActive(true);
+        Assert.True(auto.frontDown.activeSelf);
         Touch(lift, lifter);
         Assert.False(player.canControl);
         Step(8.1f);
