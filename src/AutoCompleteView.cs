@@ -35,14 +35,14 @@ public class AutoCompleteView : MonoBehaviour
         finalViewWork.SetActive(true);
         myWork.SetActive(false);
         friendsWork.SetActive(false);
-        // Both fades start in the same frame on the same Image.
-        blackScreen.GetComponent<Image>().DOFade(1, 0.1f);
+        // The fade out starts once the fade to black ends.
+        blackScreen.GetComponent<Image>().DOFade(1, 0.1f).OnComplete(() =>
         blackScreen.GetComponent<Image>().DOFade(0, 3).OnComplete(() =>
         {
             blackScreen.gameObject.SetActive(false);
             // The level completes five seconds after the fade ends, about 38 seconds after Start.
             StartCoroutine(WaitComplete());
-        });
+        }));
     }
 
     IEnumerator WaitComplete()

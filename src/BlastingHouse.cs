@@ -25,6 +25,7 @@ public class BlastingHouse : MonoBehaviour
     /// </summary>
     void BombFire()
     {
+        thisOne = false;
         bombInsideHouse.SetActive(false);
         GameObject temp = Instantiate(blastParticle, transform.position, Quaternion.identity) as GameObject;
         indicatorPlace.SetActive(false);
@@ -57,11 +58,11 @@ public class BlastingHouse : MonoBehaviour
     }
 
     /// <summary>
-    /// The B key is polled every physics step.
+    /// The B key is polled every physics step; it fires once, and only with a bomb inside.
     /// </summary>
     void FixedUpdate()
     {
-        if (CF2Input.GetKey(KeyCode.B))
+        if (thisOne && CF2Input.GetKey(KeyCode.B))
         {
             BombFire();
         }

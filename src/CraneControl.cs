@@ -76,9 +76,9 @@ public class CraneControl : MonoBehaviour
         {
             case 1:
 
-                if (bigScrollPart.transform.position.x + 1 < bigMaxScroll)
+                if (bigScrollPart.transform.localPosition.x + 1 < bigMaxScroll)
                 {
-                    bigScrollPart.transform.DOLocalMoveX(bigMinScroll - 0.5f , 1f , false);
+                    bigScrollPart.transform.DOLocalMoveX(bigMaxScroll , 1f , false);
                 }
                     
                 if (bigScrollPart.transform.localPosition.x >= bigMaxScroll)
@@ -106,9 +106,9 @@ public class CraneControl : MonoBehaviour
 
             case -1:
 
-                if (bigScrollPart.transform.position.x-1  > bigMinScroll)
+                if (bigScrollPart.transform.localPosition.x-1  > bigMinScroll)
                 {
-                    bigScrollPart.transform.DOLocalMoveX(bigMaxScroll + 0.5f , 1f , false);
+                    bigScrollPart.transform.DOLocalMoveX(bigMinScroll , 1f , false);
 
                 }
                 if (bigScrollPart.transform.localPosition.x <= bigMinScroll)

@@ -113,8 +113,8 @@ public class ExcavatorHandPick : MonoBehaviour {
 		if(canDrop)
 		{
 			pickedObject.transform.SetParent(null);
-			pickedObject.GetComponent<Rigidbody>().AddForce(Vector3.forward*100f);
 			pickedObject.GetComponent<Rigidbody>().isKinematic  = false;
+			pickedObject.GetComponent<Rigidbody>().AddForce(Vector3.forward*100f);
 			pickedObject.GetComponent<Rigidbody>().useGravity = true;
 			pickedObject.GetComponent<Rigidbody>().mass  = 1;
 			dropped = true;

@@ -88,8 +88,8 @@ public class ForkLifter : MonoBehaviour {
 			pickedObject.transform.SetParent(null);
 			// A dropped load's capsule becomes a trigger.
 			pickedObject.GetComponent<CapsuleCollider>().isTrigger=true;
-			pickedObject.GetComponent<Rigidbody>().AddForce(Vector3.forward*100f);
 			pickedObject.GetComponent<Rigidbody>().isKinematic  = false;
+			pickedObject.GetComponent<Rigidbody>().AddForce(Vector3.forward*100f);
 			pickedObject.GetComponent<Rigidbody>().useGravity = true;
 			pickedObject.GetComponent<Rigidbody>().mass  = 1;
 			dropped = true;
@@ -109,19 +109,19 @@ public class ForkLifter : MonoBehaviour {
 			{
 			case +1:
 				currValue +=  0.01f;
-				transform.DOLocalMoveY(currValue,0.1f);
 				if(currValue>maxUp){
 					currValue=maxUp;
 				}
+				transform.DOLocalMoveY(currValue,0.1f);
 				break;
 			case -1:
 				currValue -= 0.01f;
-				transform.DOLocalMoveY(currValue,0.1f);
 				if(currValue<minDown)
 				{
 					currValue=minDown;
 					Pick();
 				}
+				transform.DOLocalMoveY(currValue,0.1f);
 				break;
 			}
 		}
@@ -129,11 +129,11 @@ public class ForkLifter : MonoBehaviour {
 	private int liftermove;
 	void FixedUpdate () {
 		// An empty fork resets the state every physics step, so a load removed some other way
-		// frees the lifter.
+		// frees the lifter; only a load touching the forks can then be picked.
 		if(transform.childCount==0)
 		{
 			dropped = true;
-			canPick = true;
+			canPick = false;
 			canDrop = false;
 			picked = false;
 		}

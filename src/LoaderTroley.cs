@@ -33,7 +33,7 @@ public class LoaderTroley : MonoBehaviour {
         {
             case 1:
                 count = 2;
-                troley.transform.DORotate(new Vector3(0f, 90f, -30f), 5f);
+                troley.transform.DOLocalRotate(new Vector3(0f, 90f, -30f), 5f);
                 troleyGate.transform.DOLocalRotate(new Vector3(30f, 0f, 0f), 5f).OnComplete(() => 
                 {
                     roadParticles.SetActive(true);
@@ -46,7 +46,7 @@ public class LoaderTroley : MonoBehaviour {
                         roadParticles.SetActive(false);
                         roadMaterial.SetActive(true);
                         troley.transform.DOLocalRotate(new Vector3(0f, 90f, 0f), 5f);
-                        troleyGate.transform.DORotate(new Vector3(1f, 0f, 0f), 5f);
+                        troleyGate.transform.DOLocalRotate(new Vector3(1f, 0f, 0f), 5f);
                         vehicle.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
                         vehicle.GetComponent<Rigidbody>().drag = 0.15f;
                         // Stage 1 completes the level as soon as the pile has grown, without
@@ -65,9 +65,8 @@ public class LoaderTroley : MonoBehaviour {
                 troleyGate.transform.DOLocalRotate(new Vector3(30f, 0f, 0f), 5f).OnComplete(() =>
                 {
                     roadParticles.SetActive(true);
-                    // In stage 2 the load scales up to 1.5 over 8 s rather than shrinking to zero,
-                    // and stage 2 never completes the level.
-                    roadMaterial.transform.DOScale(new Vector3(1.5f, 1.5f, 1.5f), 8f).OnComplete(() =>
+                    // Stage 2 never completes the level.
+                    roadMaterial.transform.DOScale(new Vector3(0f, 0f, 0f), 8f).OnComplete(() =>
                     {
                         roadParticles.SetActive(false);
                     });

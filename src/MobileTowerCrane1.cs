@@ -33,7 +33,7 @@ public class MobileTowerCrane1 : MonoBehaviour
     float yAxis = 0.3210275f;
     void Start()
     {
-        randomNumber = UnityEngine.Random.Range(0, 2);
+        randomNumber = UnityEngine.Random.Range(0, 3);
         if(randomNumber == 2)
         {
             rainParitcles.SetActive(true);

@@ -53,10 +53,9 @@ public class roadConstruction : MonoBehaviour {
         {
             GetComponent<BoxCollider>().enabled = false;
             thisQuad.enabled = true;
-            // The instant fade to 0 comes before the 5-second fade to 1, so the road appears
+            // The 5-second fade to 1 starts once the quick fade to 0 ends, so the road appears
             // gradually instead of popping in.
-            thisQuad.material.DOFade(0f,0.1f);
-            thisQuad.material.DOFade(1f, 5f);
+            thisQuad.material.DOFade(0f,0.1f).OnComplete(() => thisQuad.material.DOFade(1f, 5f));
             StartCoroutine(waitForComplete());
         }
         if (other.tag == "level4")

@@ -94,6 +94,9 @@ public class LevelTests : SceneTest
     {
         LoaderTroley trolley = Trolley();
         Rigidbody vehicle = trolley.vehicle.GetComponent<Rigidbody>();
+        // The trailer tips on the vehicle, which is turned away from the default heading.
+        trolley.troley.transform.SetParent(vehicle.transform);
+        vehicle.transform.localEulerAngles = new Vector3(0, 90, 0);
         With<ParticleCollision>(trolley).gameObject.SendMessage("OnParticleCollision", Obj("MainPlayer"));
         Step(2.02f);
         Assert.Equal(8.5f, trolley.roadMaterial.transform.localScale.x);
@@ -104,7 +107,7 @@ public class LevelTests : SceneTest
         Assert.Equal(RigidbodyConstraints.FreezeAll, vehicle.constraints);
         Assert.False(unload.enabled);
         Step(5.02f);
-        AssertNear(330f, trolley.troley.transform.localEulerAngles.z);
+        AssertNear(new Vector3(0, 90, 330), trolley.troley.transform.localEulerAngles);
         Assert.True(trolley.roadParticles.activeSelf);
         Step(2.9f);
         Assert.False(Completed);
@@ -129,7 +132,7 @@ public class LevelTests : SceneTest
             Step(8.1f);
             Assert.Equal(stage == 1, Completed);
             Step(5f);
-            Assert.Equal(stage == 2 ? 1.5f : 0f, trolley.roadMaterial.transform.localScale.x);
+            Assert.Equal(0f, trolley.roadMaterial.transform.localScale.x);
             Assert.Equal(stage != 2, Completed);
         }
     }
@@ -173,11 +176,14 @@ public class LevelTests : SceneTest
         BoxCollider house = Add<BoxCollider>();
         MeshRenderer renderer = With<MeshRenderer>(house);
         BlastingHouse blasting = With<BlastingHouse>(house);
-        blasting.blastParticle = Obj();
+        blasting.blastParticle = Obj("Blast");
         blasting.bombInsideHouse = Obj();
         blasting.indicatorPlace = Obj();
         blasting.bombBtn = Obj().transform;
         Step(0.02f);
+        // B does nothing before a bomb is inside.
+        Hold(KeyCode.B, 0.02f);
+        Assert.True(renderer.enabled);
         Assert.False(blasting.bombInsideHouse.activeSelf || blasting.bombBtn.gameObject.activeSelf);
         Touch(Add<BoxCollider>("Bomb"), house);
         Assert.True(blasting.bombInsideHouse.activeSelf && blasting.bombBtn.gameObject.activeSelf);
@@ -185,6 +191,9 @@ public class LevelTests : SceneTest
         Assert.Null(GameObject.Find("Bomb"));
         Assert.False(renderer.enabled || blasting.bombBtn.gameObject.activeSelf || blasting.bombInsideHouse.activeSelf);
         Assert.Same(target.transform, cam.Target);
+        // Holding B on blasts no more.
+        Hold(KeyCode.B, 0.04f);
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Blast").Length);
         Step(4.9f);
         Assert.False(Completed);
         Step(0.2f);

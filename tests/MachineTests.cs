@@ -144,7 +144,7 @@ public class MachineTests : SceneTest
     public void J10_TelescopicCraneSlidesTheMediumPartThenTheSmallOne()
     {
         CraneControl crane = Add<CraneControl>();
-        crane.bigScrollPart = Obj().transform;
+        crane.bigScrollPart = Obj(parent: Obj().transform).transform;
         crane.medScrollPart = Obj(parent: crane.bigScrollPart).transform;
         crane.smallScrollPart = Obj(parent: crane.medScrollPart).transform;
         // The parts face back along the boom, so their -forward slides them out.
@@ -152,6 +152,8 @@ public class MachineTests : SceneTest
         crane.smallScrollPart.localEulerAngles = crane.medScrollPart.localEulerAngles;
         crane.medMaxScroll = 1;
         crane.smallMaxScroll = 1;
+        // The crane stands away from the origin; the limits are local.
+        crane.bigScrollPart.parent.position = new Vector3(-10, 0, 0);
         CF2Input.SetAxis("ScrollPivot", 1);
         Step(0.04f);
         AssertNear(0.6f, crane.medScrollPart.localPosition.z);
@@ -160,6 +162,16 @@ public class MachineTests : SceneTest
         Assert.InRange(crane.medScrollPart.localPosition.z, 1f, 1.3f);
         Assert.InRange(crane.smallScrollPart.localPosition.z, 1f, 1.3f);
         Assert.Equal(0f, crane.bigScrollPart.localPosition.x);
+        // Retracting pulls the big part in to its minimum first; extending pushes it out again.
+        crane.bigMinScroll = -3;
+        CF2Input.SetAxis("ScrollPivot", -1);
+        Step(2f);
+        Assert.Equal(-3f, crane.bigScrollPart.localPosition.x);
+        Assert.True(crane.medScrollPart.localPosition.z <= 0f);
+        CF2Input.SetAxis("ScrollPivot", 1);
+        Step(2f);
+        Assert.Equal(0f, crane.bigScrollPart.localPosition.x);
+        Assert.InRange(crane.medScrollPart.localPosition.z, 1f, 1.3f);
     }
 
     [Fact]
@@ -174,6 +186,7 @@ public class MachineTests : SceneTest
         crane.maxBody = 2;
         crane.extendPart1 = Obj();
         crane.extendPart2 = Obj();
+        crane.rainParitcles = Obj(active: false);
         crane.StateBody = 1;
         crane.StateExtexShrink = 1;
         Step(0.02f);
@@ -188,6 +201,14 @@ public class MachineTests : SceneTest
         Assert.False(Over);
         Touch(body, Add<BoxCollider>("Destroyer"));
         Assert.True(Over);
+        // The rain comes on at one Start in three.
+        Preferences.Instance.Level = 0;
+        for (int i = 0; i < 40; i++)
+        {
+            Add<MobileTowerCrane1>().rainParitcles = crane.rainParitcles;
+        }
+        Step(0.02f);
+        Assert.True(crane.rainParitcles.activeSelf);
     }
 
     [Fact]
@@ -202,6 +223,8 @@ public class MachineTests : SceneTest
         Rigidbody body = With<Rigidbody>(bomb);
         GameObject fire = Obj("Fire", false, bomb.transform);
         Step(0.02f);
+        // With no load on the empty forks, P picks nothing.
+        Hold(KeyCode.P, 0.02f);
         Touch(forks, bomb);
         Assert.Same(forks.transform, bomb.transform.parent);
         AssertNear(Vector3.zero, bomb.transform.localPosition);
@@ -213,6 +236,9 @@ public class MachineTests : SceneTest
         Assert.Null(bomb.transform.parent);
         Assert.True(bomb.isTrigger && !body.isKinematic && body.useGravity);
         Assert.True(fire.activeSelf);
+        // The dropped load stays where it fell when P is pressed later.
+        Hold(KeyCode.P, 0.04f);
+        Assert.Null(bomb.transform.parent);
     }
 
     [Fact]
