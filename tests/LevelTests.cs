@@ -8,7 +8,7 @@ using Xunit;
 public class LevelTests : SceneTest
 {
     [Fact]
-    public void J3_OnlyACarInTheSeaEndsTheGame()
+    public void OnlyACarInTheSeaEndsTheGame()
     {
         GameScene();
         BoxCollider sea = Add<BoxCollider>();
@@ -20,7 +20,7 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void J4_TheBulldozerClearsTreesAndCompletesAtTheFifth()
+    public void TheBulldozerClearsTreesAndCompletesAtTheFifth()
     {
         GameScene();
         BoxCollider[] trees = Enumerable.Range(0, 10).Select(i => Add<BoxCollider>("Tree")).ToArray();
@@ -50,7 +50,7 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void J16_TheConcreteMixerTakesTwoLooseLoadsAndThePileSpreads()
+    public void TheConcreteMixerTakesTwoLooseLoadsAndThePileSpreads()
     {
         GameScene();
         BoxCollider truck = Add<BoxCollider>();
@@ -90,7 +90,7 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void J17_TheTrolleyDumpsItsLoadAndTheParticlesWidenTheRoad()
+    public void TheTrolleyDumpsItsLoadAndTheParticlesWidenTheRoad()
     {
         LoaderTroley trolley = Trolley();
         Rigidbody vehicle = trolley.vehicle.GetComponent<Rigidbody>();
@@ -138,7 +138,7 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void J21_WallsGrowRowByRowAndColumnByColumn()
+    public void WallsGrowRowByRowAndColumnByColumn()
     {
         GameScene();
         MakingWalls walls = Add<MakingWalls>();
@@ -168,7 +168,7 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void J22_TheBombBlastsTheHouseAndAHitBombEndsTheGame()
+    public void TheBombBlastsTheHouseAndAHitBombEndsTheGame()
     {
         GameScene();
         FreeLookCam cam = Add<FreeLookCam>();
@@ -210,7 +210,7 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void J23_IslandHousesAppearSwapAndAreShipped()
+    public void IslandHousesAppearSwapAndAreShipped()
     {
         Preferences.Instance.Level = 4;
         AutoHousing[] houses = new AutoHousing[2];
@@ -263,7 +263,7 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void J24_TheFinalViewShowsAt30SecondsAndCompletesAbout8Later()
+    public void TheFinalViewShowsAt30SecondsAndCompletesAbout8Later()
     {
         GameScene();
         Preferences.Instance.Level = 2;
@@ -291,7 +291,7 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void J26_TheWateringButtonTurnsTheWaterOnAndReturns()
+    public void TheWateringButtonTurnsTheWaterOnAndReturns()
     {
         watering water = Add<watering>();
         water.waterParticles = Obj();
@@ -303,7 +303,7 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void J27_SceneHelpersHideLightSlideAndFollow()
+    public void SceneHelpersHideLightSlideAndFollow()
     {
         BoxCollider cube = Add<BoxCollider>();
         With<HideCubeAnim>(cube).cubeAnimation = Obj();

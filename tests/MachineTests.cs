@@ -6,7 +6,7 @@ using Xunit;
 public class MachineTests : SceneTest
 {
     [Fact]
-    public void J5_BulldozerBladeStepsUpToMaxThenDownToMin()
+    public void BulldozerBladeStepsUpToMaxThenDownToMin()
     {
         Bulldozer blade = Add<Bulldozer>();
         blade.maxRotate = 30;
@@ -20,7 +20,7 @@ public class MachineTests : SceneTest
     }
 
     [Fact]
-    public void J6_ExcavatorBodyTurnsOnFullAxisWithinItsLimits()
+    public void ExcavatorBodyTurnsOnFullAxisWithinItsLimits()
     {
         ExcavatorControl excavator = Add<ExcavatorControl>();
         excavator.body = Obj().transform;
@@ -41,7 +41,7 @@ public class MachineTests : SceneTest
     }
 
     [Fact]
-    public void J7_ExcavatorHandPicksWithPAndDropsWithL()
+    public void ExcavatorHandPicksWithPAndDropsWithL()
     {
         BoxCollider hand = Add<BoxCollider>();
         ExcavatorHandPick pick = With<ExcavatorHandPick>(hand);
@@ -72,7 +72,7 @@ public class MachineTests : SceneTest
     }
 
     [Fact]
-    public void J8_ThreeWellRoundsDigTheWellAndCompleteTheLevel()
+    public void ThreeWellRoundsDigTheWellAndCompleteTheLevel()
     {
         GameScene();
         RCC_CarControllerV3 excavator = Add<RCC_CarControllerV3>();
@@ -112,7 +112,7 @@ public class MachineTests : SceneTest
     }
 
     [Fact]
-    public void J9_CraneTurnsSlidesAndLowersItsRope()
+    public void CraneTurnsSlidesAndLowersItsRope()
     {
         CranController crane = Add<CranController>();
         crane.rotatPart = Obj().transform;
@@ -141,7 +141,7 @@ public class MachineTests : SceneTest
     }
 
     [Fact]
-    public void J10_TelescopicCraneSlidesTheMediumPartThenTheSmallOne()
+    public void TelescopicCraneSlidesTheMediumPartThenTheSmallOne()
     {
         CraneControl crane = Add<CraneControl>();
         crane.bigScrollPart = Obj(parent: Obj().transform).transform;
@@ -175,7 +175,7 @@ public class MachineTests : SceneTest
     }
 
     [Fact]
-    public void J12_MobileCraneTurnsExtendsAndEndsInTheDestroyer()
+    public void MobileCraneTurnsExtendsAndEndsInTheDestroyer()
     {
         GameScene();
         Preferences.Instance.Level = 6;
@@ -212,7 +212,7 @@ public class MachineTests : SceneTest
     }
 
     [Fact]
-    public void J13_ForkLifterCarriesRaisesAndDropsALoad()
+    public void ForkLifterCarriesRaisesAndDropsALoad()
     {
         BoxCollider forks = Add<BoxCollider>();
         ForkLifter lifter = With<ForkLifter>(forks);
@@ -242,7 +242,7 @@ public class MachineTests : SceneTest
     }
 
     [Fact]
-    public void J14_AutoLiftRaisesThenLowersTheBaseWithoutControl()
+    public void AutoLiftRaisesThenLowersTheBaseWithoutControl()
     {
         RCC_CarControllerV3 player = Add<RCC_CarControllerV3>("MainPlayer");
         BoxCollider lift = Add<BoxCollider>();

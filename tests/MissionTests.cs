@@ -6,7 +6,7 @@ using Xunit;
 public class MissionTests : SceneTest
 {
     [Fact]
-    public void J1_Mission2StartsTheTowerCraneAndTypesTheBriefing()
+    public void Mission2StartsTheTowerCraneAndTypesTheBriefing()
     {
         MissionScene(Mission.Mission2, "towerCraneControls");
         Step(0.02f);
@@ -23,7 +23,7 @@ public class MissionTests : SceneTest
     }
 
     [Fact]
-    public void J2_Mission2StepsThroughItsBriefingsToLevelComplete()
+    public void Mission2StepsThroughItsBriefingsToLevelComplete()
     {
         MissionScene(Mission.Mission2, "towerCraneControls", "pillerPlacing", "wall", "wallPLacing");
         Step(3f);
@@ -46,7 +46,7 @@ public class MissionTests : SceneTest
     [Theory]
     [InlineData(Mission.Mission1)]
     [InlineData(Mission.Mission10)]
-    public void J2_Missions1And10CompleteOnTheSecondCall(Mission mission)
+    public void Missions1And10CompleteOnTheSecondCall(Mission mission)
     {
         MissionScene(mission, "percentage");
         Step(0.02f);
@@ -57,7 +57,7 @@ public class MissionTests : SceneTest
     }
 
     [Fact]
-    public void J11_TheHookCarriesOnePillarAndMovesTheMissionOn()
+    public void TheHookCarriesOnePillarAndMovesTheMissionOn()
     {
         MissionScene(Mission.Mission2, "towerCraneControls", "pillerPlacing");
         BoxCollider hook = Add<BoxCollider>("Hook");
@@ -79,7 +79,7 @@ public class MissionTests : SceneTest
     }
 
     [Fact]
-    public void J15_TheMixerUnloadsAtBothParkingsAndCompletesMission3()
+    public void TheMixerUnloadsAtBothParkingsAndCompletesMission3()
     {
         MissionScene(Mission.Mission3, "parking2", "arrowsTill2ndFilling");
         BoxCollider body = With<BoxCollider>(player.transform);
@@ -143,7 +143,7 @@ public class MissionTests : SceneTest
     }
 
     [Fact]
-    public void J18_TheLoadingPlaceShowsItsButtonAndThrowsMaterial()
+    public void TheLoadingPlaceShowsItsButtonAndThrowsMaterial()
     {
         MissionScene(Mission.Mission6);
         BoxCollider place = Add<BoxCollider>();
@@ -172,7 +172,7 @@ public class MissionTests : SceneTest
     }
 
     [Fact]
-    public void J19_TheRoadQuadShowsOnItsVehicleAndReportsTwoSecondsLater()
+    public void TheRoadQuadShowsOnItsVehicleAndReportsTwoSecondsLater()
     {
         MissionScene(Mission.Mission3);
         Preferences.Instance.Level = 5;
@@ -198,7 +198,7 @@ public class MissionTests : SceneTest
     }
 
     [Fact]
-    public void J20_TheWellIsBuiltPieceByPieceFromTheMagicObject()
+    public void TheWellIsBuiltPieceByPieceFromTheMagicObject()
     {
         MissionScene(Mission.Mission3);
         GameObject target = Obj("CamTarget");
@@ -244,7 +244,7 @@ public class MissionTests : SceneTest
     }
 
     [Fact]
-    public void J25_GrassPatchesTakeTheMaterialAndCompleteMission10()
+    public void GrassPatchesTakeTheMaterialAndCompleteMission10()
     {
         MissionScene(Mission.Mission10, "percentage");
         MeshRenderer[] patches = new MeshRenderer[5];
