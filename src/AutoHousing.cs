@@ -36,12 +36,12 @@ public class AutoHousing : MonoBehaviour
     {
         if (other.tag == "Rope")
         {
-            GameObject temp = Instantiate(particle, transform.position, Quaternion.identity) as GameObject;
+            Instantiate(particle, transform.position, Quaternion.identity);
             houseStructure.SetActive(true);
         }
         if (other.tag == "Paint")
         {
-            GameObject temp = Instantiate(paintParticle, transform.position, Quaternion.identity) as GameObject;
+            Instantiate(paintParticle, transform.position, Quaternion.identity);
             completeHouse.SetActive(true);
         }
     }

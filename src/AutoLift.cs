@@ -15,7 +15,7 @@ public class AutoLift : MonoBehaviour
     void MoveUp()
     {
         baseLifter.transform.DOLocalMoveY(0.06349f, 8).OnComplete(() => {
-            GameObject.FindGameObjectWithTag("MainPlayer").gameObject.GetComponent<RCC_CarControllerV3>().canControl = true;
+            GameObject.FindGameObjectWithTag("MainPlayer").GetComponent<RCC_CarControllerV3>().canControl = true;
             frontUp.SetActive(false);
             frontDown.SetActive(true);
         }).SetEase(Ease.Linear);
@@ -27,7 +27,7 @@ public class AutoLift : MonoBehaviour
     void MoveDown()
     {
         baseLifter.transform.DOLocalMoveY(0.05316f, 8).OnComplete(() => {
-            GameObject.FindGameObjectWithTag("MainPlayer").gameObject.GetComponent<RCC_CarControllerV3>().canControl = true;
+            GameObject.FindGameObjectWithTag("MainPlayer").GetComponent<RCC_CarControllerV3>().canControl = true;
             frontUp.SetActive(false);
             frontDown.SetActive(false);
         }).SetEase(Ease.Linear);
@@ -38,7 +38,7 @@ public class AutoLift : MonoBehaviour
         {
             // Control is taken away here and handed back only in the tween's completion callback.
             // Which move runs depends on which front marker is active.
-            GameObject.FindGameObjectWithTag("MainPlayer").gameObject.GetComponent<RCC_CarControllerV3>().canControl = false;
+            GameObject.FindGameObjectWithTag("MainPlayer").GetComponent<RCC_CarControllerV3>().canControl = false;
             if (frontUp.activeInHierarchy)
             {
                 MoveUp();

@@ -27,7 +27,7 @@ public class BlastingHouse : MonoBehaviour
     {
         thisOne = false;
         bombInsideHouse.SetActive(false);
-        GameObject temp = Instantiate(blastParticle, transform.position, Quaternion.identity) as GameObject;
+        Instantiate(blastParticle, transform.position, Quaternion.identity);
         indicatorPlace.SetActive(false);
         rendrerOfThisHouse.enabled = false;
         bombBtn.gameObject.SetActive(false);

@@ -28,7 +28,7 @@ public class CementMixer : MonoBehaviour
         thrower.GetComponent<CapsuleCollider>().enabled = true;
         // Scaling to the current scale changes nothing visible, so this tween acts only as an
         // 8-second timer.
-        transform.transform.DOScale(transform.localScale, 8).OnComplete(() =>
+        transform.DOScale(transform.localScale, 8).OnComplete(() =>
         {
             thrower.SetActive(false);
             // Frees all rigidbody constraints on the player once unloading ends.

@@ -18,7 +18,7 @@ public class CleanerBulldozer : MonoBehaviour
             // The particle is removed when the 1 s shrink ends.
             other.tag = "Untagged";
             other.GetComponent<BoxCollider>().enabled = false;
-            GameObject temp = Instantiate(particleOfPile, other.transform.position, Quaternion.identity) as GameObject;
+            GameObject temp = Instantiate(particleOfPile, other.transform.position, Quaternion.identity);
             other.transform.DOScale(new Vector3(0, 0, 0), 1).SetEase(Ease.Linear).OnComplete(() =>
             {
                 Destroy(temp);

@@ -90,8 +90,7 @@ public class CranController : MonoBehaviour
                 return;
             }
             yAxis -= 0.01f;
-            float x = Mathf.Abs(0 - yAxis);
-            rope.transform.localScale = new Vector3(rope.transform.localScale.x, x, rope.transform.localScale.z);
+            rope.transform.localScale = new Vector3(rope.transform.localScale.x, Mathf.Abs(yAxis), rope.transform.localScale.z);
         }
         if (CF2Input.GetKey(KeyCode.Alpha9))
         {
@@ -100,8 +99,7 @@ public class CranController : MonoBehaviour
                 return;
             }
             yAxis += 0.01f;
-            float x = Mathf.Abs(0 - yAxis);
-            rope.transform.localScale = new Vector3(rope.transform.localScale.x, x, rope.transform.localScale.z);
+            rope.transform.localScale = new Vector3(rope.transform.localScale.x, Mathf.Abs(yAxis), rope.transform.localScale.z);
         }
     }
 
@@ -135,6 +133,6 @@ public class CranController : MonoBehaviour
     }
     public void RopeBarri()
     {
-        DownUpStat = (-1);
+        DownUpStat = -1;
     }
 }

@@ -95,7 +95,7 @@ public class CraneControl : MonoBehaviour
                 {
                     if (medScrollPart.transform.localPosition.z >= medMaxScroll)
                     {
-                        if (smallScrollPart.transform.localPosition.z < (smallMaxScroll))
+                        if (smallScrollPart.transform.localPosition.z < smallMaxScroll)
                         {
                             smallScrollPart.transform.Translate(-Vector3.forward * Time.deltaTime * 15);
                         }

@@ -50,7 +50,7 @@ public class ExcavatorHandPick : MonoBehaviour {
 			}
 			// A roadMat contact tries a pick at once, but Pick only acts if a pickable object
 			// already set canPick.
-			if(other.gameObject.tag==("roadMat"))
+			if(other.gameObject.tag=="roadMat")
 			{
 				Pick();
 			}
@@ -122,9 +122,9 @@ public class ExcavatorHandPick : MonoBehaviour {
 			canPick = true;
 			canDrop = false;
 			picked = false;
-			GameObject obj1 = Instantiate(sandThrowingParticle, transform.position, Quaternion.identity) as GameObject;
+			GameObject sandEffect = Instantiate(sandThrowingParticle, transform.position, Quaternion.identity);
 			// The sand effect lives for one second.
-			Destroy(obj1,1f);
+			Destroy(sandEffect,1f);
 
 			StartCoroutine(CheckControl());
 		}

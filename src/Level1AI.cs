@@ -49,6 +49,6 @@ public class Level1AI : MonoBehaviour {
         }
     }
     void Timer() {
-        infinteLogicEnd = true; ;
+        infinteLogicEnd = true;
     }
 }

@@ -81,7 +81,7 @@ public class MakingWalls : MonoBehaviour {
         {
             return;
         }
-        GameObject temp = Instantiate(wallPrefab, lastOne.position, Quaternion.identity) as GameObject;
+        GameObject temp = Instantiate(wallPrefab, lastOne.position, Quaternion.identity);
         temp.transform.SetParent(p.transform);
         temp.transform.localScale = oneSize;
         temp.transform.localPosition = lastOne.localPosition;
@@ -103,7 +103,7 @@ public class MakingWalls : MonoBehaviour {
         {
             return;
         }
-        GameObject temp = Instantiate(wallPrefab, last.position, Quaternion.identity) as GameObject;
+        GameObject temp = Instantiate(wallPrefab, last.position, Quaternion.identity);
         temp.transform.SetParent(p.transform);
         temp.transform.localScale = oneSize;
         temp.transform.localPosition = last.localPosition;

@@ -234,7 +234,7 @@ public class MissionAI : MonoBehaviour {
                         mobileCraneControls.SetActive(true);
                         wallPlacingPlace.SetActive(true);
                         arrowsTowardsBuilding.SetActive(true);
-                        mobileCrane.gameObject.GetComponent<RCC_CarControllerV3>().engineRunning = true;
+                        mobileCrane.GetComponent<RCC_CarControllerV3>().engineRunning = true;
                         rcc_ControlButtons.SetActive(false);
                         // Car controls stay off for the crane step and come back on in step 2.
                         isCarControlsActive = false;

@@ -13,7 +13,7 @@ public class ParticleCollision : MonoBehaviour
             // goes to 0 over 3.
             FindObjectOfType<LoaderTroley>().roadMaterial.transform.DOScaleX(8.5f,2f).OnComplete(()=>
             {
-                FindObjectOfType<LoaderTroley>().roadMaterial.transform.transform.DOLocalMoveY(0, 3);
+                FindObjectOfType<LoaderTroley>().roadMaterial.transform.DOLocalMoveY(0, 3);
             });
          
         }

@@ -80,7 +80,7 @@ public class PickDropHandExcavator : MonoBehaviour
                 fillPercentage.DOFillAmount(1f, 5);
                 textPercent.DOText("99%", 5);
                 // Turns off the collider of one Well-tagged object so no fourth pickup can start.
-                GameObject.FindGameObjectWithTag("Well").gameObject.GetComponent<BoxCollider>().enabled = false;
+                GameObject.FindGameObjectWithTag("Well").GetComponent<BoxCollider>().enabled = false;
                 break;
         }
     }
@@ -98,7 +98,6 @@ public class PickDropHandExcavator : MonoBehaviour
         
         sandInHand.transform.DOScale(new Vector3(0,0,0),1f).OnComplete(() =>
         {
-            sandInHand.SetActive(false);
             sandInHand.SetActive(false);
             dropParticle.SetActive(false);
             sandInHand.transform.DOScale(orgSize, 0f);

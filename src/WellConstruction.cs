@@ -52,7 +52,7 @@ public class WellConstruction : MonoBehaviour
             FindObjectOfType<FreeLookCam>().transform.DOMove(GameObject.FindGameObjectWithTag("CamTarget").transform.position, 0.1f);
             // The free-look script stays off while pieces are placed, so only the tweens move the
             // camera. It is turned back on after the last piece.
-            FindObjectOfType<FreeLookCam>().GetComponent<FreeLookCam>().enabled = false;
+            FindObjectOfType<FreeLookCam>().enabled = false;
             if (AnimationFromStart) ConstructionMagicFromStart(current);
             else ConstructionMagic(current);
         }
@@ -70,7 +70,7 @@ public class WellConstruction : MonoBehaviour
 
             // The stepwise shrink never reaches zero, so the source is snapped to zero here.
             transform.localScale = new Vector3(0, 0, 0);
-            FindObjectOfType<FreeLookCam>().GetComponent<FreeLookCam>().enabled = true;
+            FindObjectOfType<FreeLookCam>().enabled = true;
             StartCoroutine(WaitForComplete());
         }
         else
@@ -86,7 +86,7 @@ public class WellConstruction : MonoBehaviour
             currentRot = temp.transform.GetChild(current).transform.rotation;
             currentScale = temp.transform.GetChild(current).transform.localScale;
 
-            gb = Instantiate(placingPrefab, transform.position, currentRot) as GameObject;
+            gb = Instantiate(placingPrefab, transform.position, currentRot);
 
             if (current != 0) FindObjectOfType<FreeLookCam>().transform.DOLookAt(temp.transform.GetChild(current).transform.position, 1).SetEase(Ease.Linear);
             
@@ -124,7 +124,7 @@ public class WellConstruction : MonoBehaviour
             currentRot = temp.transform.GetChild(current).transform.rotation;
             currentScale = temp.transform.GetChild(current).transform.localScale;
 
-            GameObject gb = Instantiate(placingPrefab, transform.position, currentRot) as GameObject;
+            GameObject gb = Instantiate(placingPrefab, transform.position, currentRot);
             
             gb.GetComponent<MeshRenderer>().material = temp.transform.GetChild(current).GetComponent<MeshRenderer>().material;
 
