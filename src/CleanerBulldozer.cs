@@ -19,7 +19,7 @@ public class CleanerBulldozer : MonoBehaviour
             other.tag = "Untagged";
             other.GetComponent<BoxCollider>().enabled = false;
             GameObject temp = Instantiate(particleOfPile, other.transform.position, Quaternion.identity);
-            other.transform.DOScale(new Vector3(0, 0, 0), 1).SetEase(Ease.Linear).OnComplete(() =>
+            other.transform.DOScale(zero, 1).SetEase(Ease.Linear).OnComplete(() =>
             {
                 Destroy(temp);
             });

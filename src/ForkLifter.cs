@@ -64,7 +64,7 @@ public class ForkLifter : MonoBehaviour {
 		if(canPick && !picked)
 		{
 			pickedObject.transform.SetParent(transform);
-			pickedObject.transform.localPosition  = new Vector3(0f,0f,0f);
+			pickedObject.transform.localPosition  = Vector3.zero;
 			pickedObject.GetComponent<Rigidbody>().useGravity = false;
 			pickedObject.GetComponent<Rigidbody>().isKinematic  = true;
 			pickedObject.GetComponent<Rigidbody>().mass  = 0;

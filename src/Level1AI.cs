@@ -43,7 +43,7 @@ public class Level1AI : MonoBehaviour {
             if (infinteLogicEnd) {
                 workPercentValue.text =  "100%";
                 workPercentFillImg.DOFillAmount(1f, 0.1f);
-                completeWork.transform.DOScale(new Vector3(0, 0, 0), 0.1f);
+                completeWork.transform.DOScale(Vector3.zero, 0.1f);
             }
             FindObjectOfType<GameManager>().LevelComplete();
         }

@@ -37,7 +37,7 @@ public class LoaderTroley : MonoBehaviour {
                 troleyGate.transform.DOLocalRotate(new Vector3(30f, 0f, 0f), 5f).OnComplete(() => 
                 {
                     roadParticles.SetActive(true);
-                    roadMaterial.transform.DOScale(new Vector3(0f, 0f, 0f), 8f).OnComplete(() => 
+                    roadMaterial.transform.DOScale(Vector3.zero, 8f).OnComplete(() => 
                     {
                         roadParticles.SetActive(false);
                     });
@@ -66,7 +66,7 @@ public class LoaderTroley : MonoBehaviour {
                 {
                     roadParticles.SetActive(true);
                     // Stage 2 never completes the level.
-                    roadMaterial.transform.DOScale(new Vector3(0f, 0f, 0f), 8f).OnComplete(() =>
+                    roadMaterial.transform.DOScale(Vector3.zero, 8f).OnComplete(() =>
                     {
                         roadParticles.SetActive(false);
                     });
@@ -90,7 +90,7 @@ public class LoaderTroley : MonoBehaviour {
                 troleyGate.transform.DOLocalRotate(new Vector3(30f, 0f, 0f), 5f).OnComplete(() =>
                 {
                     roadParticles.SetActive(true);
-                    roadMaterial.transform.DOScale(new Vector3(0f, 0f, 0f), 8f).OnComplete(() =>
+                    roadMaterial.transform.DOScale(Vector3.zero, 8f).OnComplete(() =>
                     {
                         roadParticles.SetActive(false);
                     });

@@ -53,7 +53,7 @@ public class LoadingPlace : MonoBehaviour {
     /// </summary>
     IEnumerator ThrowParticle() {
         yield return new WaitForSeconds(2);
-        throwingMaterial.transform.DOScale(new Vector3(0, 0, 0), 2).SetEase(Ease.Linear).OnComplete(()=> {
+        throwingMaterial.transform.DOScale(Vector3.zero, 2).SetEase(Ease.Linear).OnComplete(()=> {
             throwingMaterial.transform.DOScale(new Vector3(0.4f, 0.5f, 0.4f), 0.5f);
         });
         throwingParticle.SetActive(true);

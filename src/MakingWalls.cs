@@ -37,7 +37,7 @@ public class MakingWalls : MonoBehaviour {
         totalRowSize1 = 11;
         totalColSize2 = 6;
         totalRowSize2 = 15;
-        oneSize = new Vector3(1f, 1f, 1f);
+        oneSize = Vector3.one;
         p1 = transform.GetChild(0);
         // Row and column growth start from the first child of each panel.
         lastOne = p1.GetChild(0);
@@ -87,7 +87,7 @@ public class MakingWalls : MonoBehaviour {
         temp.transform.localPosition = lastOne.localPosition;
         temp.transform.DOLocalMoveX((lastOne.localPosition.x -1), 0.5f);
         temp.transform.DOLocalRotate(new Vector3(0, 0, -180), 0.8f, RotateMode.Fast).OnComplete(() => {
-            temp.transform.DOLocalRotate(new Vector3(0, 0, 0), 0.2f, RotateMode.Fast);
+            temp.transform.DOLocalRotate(Vector3.zero, 0.2f, RotateMode.Fast);
             lastOne = temp.transform;
             current++;
             Make(lastOne, 0, p,6);
@@ -110,7 +110,7 @@ public class MakingWalls : MonoBehaviour {
         temp.transform.localRotation = last.localRotation;
         temp.transform.DOLocalMoveY((last.localPosition.y + 1), 0.5f);
         temp.transform.DOLocalRotate(new Vector3(-180,  0, 0), 0.8f, RotateMode.Fast).OnComplete(() => {
-            temp.transform.DOLocalRotate(new Vector3(0, 0, 0), 0.2f, RotateMode.Fast);
+            temp.transform.DOLocalRotate(Vector3.zero, 0.2f, RotateMode.Fast);
             current++;
             Make(temp.transform, current, p,totalCol);
         });

@@ -96,7 +96,7 @@ public class PickDropHandExcavator : MonoBehaviour
         canDrop = false;
         dropParticle.SetActive(true);
         
-        sandInHand.transform.DOScale(new Vector3(0,0,0),1f).OnComplete(() =>
+        sandInHand.transform.DOScale(Vector3.zero,1f).OnComplete(() =>
         {
             sandInHand.SetActive(false);
             dropParticle.SetActive(false);

@@ -69,7 +69,7 @@ public class WellConstruction : MonoBehaviour
        
 
             // The stepwise shrink never reaches zero, so the source is snapped to zero here.
-            transform.localScale = new Vector3(0, 0, 0);
+            transform.localScale = Vector3.zero;
             FindObjectOfType<FreeLookCam>().enabled = true;
             StartCoroutine(WaitForComplete());
         }

@@ -12,7 +12,7 @@ public class helpingFriendsPanel : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         currentPos = transform.position;
-        transform.DOMove(new Vector3(0, 0, 0), 5f).OnComplete(() => {
+        transform.DOMove(Vector3.zero, 5f).OnComplete(() => {
             StartCoroutine(goToPos());
         });
     }

@@ -9,7 +9,7 @@ public class spreadConcrete : MonoBehaviour {
     public GameObject p2;
     void ConcreteEffect()
     {
-        transform.DOScale(new Vector3(0, 0, 0), 1.5f).OnComplete(()=> {
+        transform.DOScale(Vector3.zero, 1.5f).OnComplete(()=> {
              p1.SetActive(false);
              p2.SetActive(false);
              Destroy(gameObject);
