@@ -10,7 +10,7 @@ public class AutoRope : MonoBehaviour
         // later. A ship contact swaps them back immediately.
         if (other.tag == "IslandAutoHouse")
         {
-            StartCoroutine(wait1());
+            StartCoroutine(WaitHideRopeHouse());
             shipAutoHouse.SetActive(true);
         }
         if (other.tag == "ShipAutoHouse")
@@ -19,12 +19,12 @@ public class AutoRope : MonoBehaviour
             shipAutoHouse.SetActive(false);
         }
     }
-    IEnumerator wait1()
+    IEnumerator WaitHideRopeHouse()
     {
         yield return new WaitForSeconds(1);
         ropeHouse.SetActive(false);
     }
-    IEnumerator wait2()
+    IEnumerator WaitSwapBack()
     {
         yield return new WaitForSeconds(0.5f);
         ropeHouse.SetActive(true);

@@ -14,7 +14,7 @@ public class PickDropHandExcavator : MonoBehaviour
     public GameObject sandInHand;
     public GameObject greenWell;
     public GameObject OrgWell;
-    GameObject tmp;
+    GameObject well;
     bool canDrop;
     Vector3 orgSize;
     int count;
@@ -39,7 +39,7 @@ public class PickDropHandExcavator : MonoBehaviour
         if (other.tag == "Well" && once)
         {
             once = false;
-            tmp = other.gameObject;
+            well = other.gameObject;
             sandInHand.SetActive(true);
             canDrop = true;
             picked = true;

@@ -12,7 +12,7 @@ public class WellConstruction : MonoBehaviour
     int total;
     int current;
 
-    GameObject temp;
+    GameObject magicObject;
 
     Vector3 currentPos;
     Vector3 currentScale;
@@ -26,7 +26,7 @@ public class WellConstruction : MonoBehaviour
 
     public bool AnimationFromStart;
 
-    GameObject gb;
+    GameObject piece;
 
 
 
@@ -37,12 +37,12 @@ public class WellConstruction : MonoBehaviour
             // Retagging stops the same object from starting the build again if it re-enters the
             // trigger.
             other.tag = "Untagged";
-            temp = other.gameObject;
+            magicObject = other.gameObject;
           
 
-            temp.GetComponent<MeshRenderer>().enabled = false;
+            magicObject.GetComponent<MeshRenderer>().enabled = false;
 
-            total = temp.transform.childCount;
+            total = magicObject.transform.childCount;
             current = 0;
             orgScale = transform.localScale;
 
@@ -82,23 +82,23 @@ public class WellConstruction : MonoBehaviour
 
 
 
-            currentPos = temp.transform.GetChild(current).transform.position;
-            currentRot = temp.transform.GetChild(current).transform.rotation;
-            currentScale = temp.transform.GetChild(current).transform.localScale;
+            currentPos = magicObject.transform.GetChild(current).transform.position;
+            currentRot = magicObject.transform.GetChild(current).transform.rotation;
+            currentScale = magicObject.transform.GetChild(current).transform.localScale;
 
-            gb = Instantiate(placingPrefab, transform.position, currentRot);
+            piece = Instantiate(placingPrefab, transform.position, currentRot);
 
-            if (current != 0) FindObjectOfType<FreeLookCam>().transform.DOLookAt(temp.transform.GetChild(current).transform.position, 1).SetEase(Ease.Linear);
+            if (current != 0) FindObjectOfType<FreeLookCam>().transform.DOLookAt(magicObject.transform.GetChild(current).transform.position, 1).SetEase(Ease.Linear);
             
-            gb.GetComponent<MeshRenderer>().material = temp.transform.GetChild(current).GetComponent<MeshRenderer>().material;
+            piece.GetComponent<MeshRenderer>().material = magicObject.transform.GetChild(current).GetComponent<MeshRenderer>().material;
 
             // Parenting first makes the copied localScale relative to the same parent as the
             // source child.
-            gb.transform.SetParent(temp.transform);
-            gb.transform.rotation = currentRot;
-            gb.transform.localScale = currentScale;
+            piece.transform.SetParent(magicObject.transform);
+            piece.transform.rotation = currentRot;
+            piece.transform.localScale = currentScale;
             // The next piece starts only after this one arrives, so pieces fly one at a time.
-            gb.transform.DOMove(currentPos, timeSpeed, false).OnComplete(() =>
+            piece.transform.DOMove(currentPos, timeSpeed, false).OnComplete(() =>
             {
                 current += 1;
                 ConstructionMagic(current);
@@ -120,22 +120,22 @@ public class WellConstruction : MonoBehaviour
             orgScale -= new Vector3(orgScale.x / total, orgScale.y / total, orgScale.z / total);
             transform.DOScale(orgScale, timeSpeed);
 
-            currentPos = temp.transform.GetChild(current).transform.position;
-            currentRot = temp.transform.GetChild(current).transform.rotation;
-            currentScale = temp.transform.GetChild(current).transform.localScale;
+            currentPos = magicObject.transform.GetChild(current).transform.position;
+            currentRot = magicObject.transform.GetChild(current).transform.rotation;
+            currentScale = magicObject.transform.GetChild(current).transform.localScale;
 
-            GameObject gb = Instantiate(placingPrefab, transform.position, currentRot);
+            GameObject piece = Instantiate(placingPrefab, transform.position, currentRot);
             
-            gb.GetComponent<MeshRenderer>().material = temp.transform.GetChild(current).GetComponent<MeshRenderer>().material;
+            piece.GetComponent<MeshRenderer>().material = magicObject.transform.GetChild(current).GetComponent<MeshRenderer>().material;
 
-            gb.transform.SetParent(temp.transform);
-            gb.GetComponent<MeshFilter>().mesh = temp.transform.GetChild(current).GetComponent<MeshFilter>().mesh;
-            gb.transform.rotation = currentRot;
-            gb.transform.DOScaleX(currentScale.x, timeSpeed);
-            gb.transform.DOScaleY(currentScale.y, timeSpeed);
-            gb.transform.DOScaleZ(currentScale.z, timeSpeed);
+            piece.transform.SetParent(magicObject.transform);
+            piece.GetComponent<MeshFilter>().mesh = magicObject.transform.GetChild(current).GetComponent<MeshFilter>().mesh;
+            piece.transform.rotation = currentRot;
+            piece.transform.DOScaleX(currentScale.x, timeSpeed);
+            piece.transform.DOScaleY(currentScale.y, timeSpeed);
+            piece.transform.DOScaleZ(currentScale.z, timeSpeed);
 
-            gb.transform.DOMove(currentPos, timeSpeed, false).OnComplete(() =>
+            piece.transform.DOMove(currentPos, timeSpeed, false).OnComplete(() =>
             {
                 current += 1;
                 ConstructionMagic(current);
