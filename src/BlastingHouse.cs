@@ -6,14 +6,14 @@ using UnityStandardAssets.Cameras;
 using DG.Tweening;
 public class BlastingHouse : MonoBehaviour
 {
-    MeshRenderer rendrerOfThisHouse;
+    MeshRenderer rendererOfThisHouse;
     public GameObject blastParticle, bombInsideHouse, indicatorPlace;
     public Transform bombBtn;
     bool thisOne;
 
     void Start()
     {
-        rendrerOfThisHouse = transform.GetComponent<MeshRenderer>();
+        rendererOfThisHouse = transform.GetComponent<MeshRenderer>();
         bombInsideHouse.SetActive(false);
         bombBtn.gameObject.SetActive(false);
     }
@@ -29,9 +29,9 @@ public class BlastingHouse : MonoBehaviour
         bombInsideHouse.SetActive(false);
         Instantiate(blastParticle, transform.position, Quaternion.identity);
         indicatorPlace.SetActive(false);
-        rendrerOfThisHouse.enabled = false;
+        rendererOfThisHouse.enabled = false;
         bombBtn.gameObject.SetActive(false);
-        StartCoroutine(WaitForComlete());
+        StartCoroutine(WaitForComplete());
         Destroy(gameObject, 6);
         FindObjectOfType<FreeLookCam>().SetTarget(GameObject.Find("lv_cam_tg").transform);
     }
@@ -51,7 +51,7 @@ public class BlastingHouse : MonoBehaviour
         }
     }
 
-    IEnumerator WaitForComlete()
+    IEnumerator WaitForComplete()
     {
         yield return new WaitForSeconds(5);
         FindObjectOfType<GameManager>().LevelComplete();

@@ -14,12 +14,12 @@ public class Level1AI : MonoBehaviour {
     private float p;
     private float total;
     private float remaining;
-    private bool infinteLogicEnd;
+    private bool infiniteLogicEnd;
     // Use this for initialization
     void Start () {
         // Counting begins at 1, so the first FillBar gives 2/total.
         remaining = 1;
-        infinteLogicEnd = false;
+        infiniteLogicEnd = false;
         Invoke("Timer", 5);
     }
     private void Awake()
@@ -40,7 +40,7 @@ public class Level1AI : MonoBehaviour {
         // completeWork; LevelComplete is called either way, on every call at or above 0.6.
         if (p >= 0.6f)
         {
-            if (infinteLogicEnd) {
+            if (infiniteLogicEnd) {
                 workPercentValue.text =  "100%";
                 workPercentFillImg.DOFillAmount(1f, 0.1f);
                 completeWork.transform.DOScale(Vector3.zero, 0.1f);
@@ -49,6 +49,6 @@ public class Level1AI : MonoBehaviour {
         }
     }
     void Timer() {
-        infinteLogicEnd = true;
+        infiniteLogicEnd = true;
     }
 }
